@@ -210,7 +210,7 @@ namespace UnityStandardAssets.Utility
                     break;
 
                 case "ShackCP":
-                    if (PlayerPrefs.GetInt("ShackPos") == 0)
+                    if (PlayerPrefs.GetInt("ShackHome") == 0)
                     {
                         armouryItem[10].GetComponent<Button>().interactable = true;
                         CraftHomePrompt.SetActive(true);

@@ -87,7 +87,7 @@ namespace UnityStandardAssets.Utility
             GameObject trap = (GameObject)Instantiate(HuntTrap, itemPlacePos, Quaternion.Euler(-90, 0, 0));
 
             PlayerPrefs.SetInt("Traps", PlayerPrefs.GetInt("Traps") - 1);
-            Player.GetComponent<InventoryManager>().craftcounter[2].GetComponent<Text>().text = " " + PlayerPrefs.GetInt("Traps");
+            Player.GetComponent<InventoryManager>().craftcounter[3].GetComponent<Text>().text = " " + PlayerPrefs.GetInt("Traps");
 
         }
 
