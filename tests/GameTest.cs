@@ -49,7 +49,7 @@ public abstract class GameTest
     {
         GameObject go = Make(name);
         go.AddComponent<Text>();
-        go.AddComponent<Button>();
+        go.AddComponent<Button>().interactable = false;
         go.AddComponent<Image>();
         go.AddComponent<Slider>().maxValue = 100;
         return go;
