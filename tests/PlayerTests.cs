@@ -178,7 +178,7 @@ public class PlayerTests : GameTest
     public void AnimationEventsSplashAndOpenTheBoxAndFlagsStopAttacks()
     {
         Start();
-        hero.splashPrefab = Make("Splash");
+        hero.splashPrefab = new GameObject("Splash");
         hero.Box.AddComponent<Animator>().enabled = false;
         player.SendMessage("LeftSplash");
         player.SendMessage("OpenBox");
