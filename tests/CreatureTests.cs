@@ -120,7 +120,6 @@ public class CreatureTests : GameTest
     {
         ZombieBehaviour zombie = Beast<ZombieBehaviour>();
         Assert.Equal(100, zombie.health);
-        ZombieBehaviour.attackstop = false;
         Run(2);
         Assert.True(zombie.transform.position.z > 4);
         zombie.health -= 100;

@@ -16,7 +16,9 @@ public abstract class GameTest
         Host.Reset();
         PlayerPrefs.DeleteAll();
         Host.ScenesInBuild = new[] { "main menu" }.Concat(Enumerable.Range(0, 30).Select(n => "scene " + n)).ToArray();
-        Objectives.LevelClear = Objectives.GameOver = MyCamAction.Action = InventoryButton.show = WeaponsEffect.AnimPlaying = false;
+        // The game's static flags and counters start cleared, as in a fresh process.
+        foreach (FieldInfo f in typeof(Objectives).Assembly.GetTypes().SelectMany(t => t.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static)))
+            if (f.FieldType.IsValueType && !f.IsLiteral && !f.IsInitOnly) f.SetValue(null, Activator.CreateInstance(f.FieldType));
         PlayerBehaviour.Health = 100;
         PlayerBehaviour.CurrentWeapon = PlayerBehaviour.weapons.none;
     }

@@ -37,7 +37,6 @@ public class InventoryTests : GameTest
     [Fact]
     public void PickingFruitStocksItAndHidesIt()
     {
-        Objectives.FruitCollect = 0;
         Activate(player);
         Host.Step(0.1f);
         GameObject fruit = Item("Fruit");
@@ -85,7 +84,6 @@ public class InventoryTests : GameTest
     [Fact]
     public void SeedsAndCraftPointsOpenTheirWays()
     {
-        Objectives.seedsCollect = 0;
         Activate(player);
         Host.Step(0.1f);
         GameObject seeds = Item("Seeds");
@@ -247,7 +245,6 @@ public class InventoryTests : GameTest
     public void BowCraftedInMissionSixCountsForItsObjective()
     {
         Load(6);
-        Objectives.bigTasks = 0;
         Stock("WoodStock=2,RopeStock=1");
         Activate(player);
         Host.Step(0.1f);

@@ -12,8 +12,6 @@ public class ObjectivesTests : GameTest
     /// <summary>Mission N's scene: build index N, named "scene N-1", with the player and its points.</summary>
     Objectives Mission(int mission)
     {
-        foreach (FieldInfo f in typeof(Objectives).GetFields(BindingFlags.Public | BindingFlags.Static))
-            if (f.FieldType == typeof(int)) f.SetValue(null, 0);
         PlayerPrefs.SetInt("MissionCompleted", mission);
         Load(mission);
         player = Player();
