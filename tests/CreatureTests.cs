@@ -36,7 +36,6 @@ public class CreatureTests : GameTest
     }
 
     static float X(Component c) => c.transform.position.x;
-    static bool Exists(string name) => Object.FindObjectsOfType<Transform>().Any(t => t.name == name);
 
     [Fact]
     public void DeerPatrolsWithPausesFleesAndLeavesMeat()

@@ -86,6 +86,9 @@ public abstract class GameTest
         Host.Step(0);
     }
 
+    /// <summary>Whether an active object of that name is in the world, such as a spawned "X(Clone)".</summary>
+    protected static bool Exists(string name) => UnityEngine.Object.FindObjectsOfType<Transform>().Any(t => t.name == name);
+
     protected static string[] Played(GameObject go) => go.GetComponent<AudioSource>().played.Select(c => c?.name).ToArray();
     protected static string[] Triggers(GameObject go) => go.GetComponent<Animator>().triggers.ToArray();
 }

@@ -5,7 +5,6 @@ using Xunit;
 
 public class HitTests : GameTest
 {
-    static bool Exists(string name) => Object.FindObjectsOfType<Transform>().Any(t => t.name == name);
 
     [Fact]
     public void AxeSwingsFellTheTreeWhichGivesWood()

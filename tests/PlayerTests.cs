@@ -185,9 +185,9 @@ public class PlayerTests : GameTest
         Assert.True(hero.Box.GetComponent<Animator>().enabled);
         Assert.Equal(new[] { "swimSound" }, Played(player));
         Host.Step(0.1f);
-        Assert.Contains(Object.FindObjectsOfType<Transform>(), t => t.name == "Splash(Clone)");
+        Assert.True(Exists("Splash(Clone)"));
         Run(1);
-        Assert.DoesNotContain(Object.FindObjectsOfType<Transform>(), t => t.name == "Splash(Clone)");
+        Assert.False(Exists("Splash(Clone)"));
         hero.stoplionattack();
         Assert.True(LionBehaviour.attackstop && ZombieBehaviour.attackstop);
         hero.startlionattack();
