@@ -103,6 +103,22 @@ public class CreatureTests : GameTest
     }
 
     [Fact]
+    public void LionKilledOnPatrolStaysWhereItFellThenLeavesItsSkin()
+    {
+        LionBehaviour lion = Beast<LionBehaviour>();
+        Run(2);
+        lion.health = 0;
+        Host.Step(0.1f);
+        Assert.True(lion.GetComponent<Animation>().IsPlaying("death2"));
+        Vector3 fell = lion.transform.position;
+        Run(5.8f);
+        Assert.Equal(fell, lion.transform.position);
+        Run(0.3f);
+        Assert.False(lion);
+        Assert.True(Exists("TigerSkin(Clone)"));
+    }
+
+    [Fact]
     public void StoppedAttacksLeaveThePlayerAlone()
     {
         LionBehaviour lion = Beast<LionBehaviour>(true);

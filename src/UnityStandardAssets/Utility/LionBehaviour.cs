@@ -233,7 +233,9 @@ namespace UnityStandardAssets.Utility
                 {
                     once = true;
                     anim.CrossFade(death[1].name, .2f, PlayMode.StopAll);
+                    Invoke("DisappearLion", 6);
                 }
+                agent.Stop();
             }
         }
         void DisappearLion()
