@@ -40,24 +40,33 @@ public class WorldTests : GameTest
         Assert.True(Objectives.LevelClear);
     }
 
+    /// <summary>The aim's RaycastManager facing terrain, with the canvas's armoury and the player's inventory.</summary>
+    RaycastManager Placing(out ArmouryManager armoury, out InventoryManager inventory, out GameObject terrain)
+    {
+        player.SetActive(false);
+        inventory = Bind<InventoryManager>(player);
+        GameObject aim = Make("Aim"), canvas = Make("Canvas");
+        terrain = new GameObject("Terrain") { tag = "Terrain" };
+        terrain.transform.position = new Vector3(0, 0, 3);
+        terrain.AddComponent<Collider>();
+        armoury = Bind<ArmouryManager>(canvas, 8);
+        RaycastManager placing = Bind<RaycastManager>(aim);
+        placing.Canvas = canvas;
+        placing.Player = player;
+        placing.campfire = new GameObject("Campfire");
+        placing.HuntTrap = new GameObject("HuntTrap");
+        Activate(player, aim, canvas);
+        return placing;
+    }
+
     [Fact]
     public void FireAndTrapsArePlacedOnTerrain()
     {
         PlayerPrefs.SetInt("Fire", 1);
         PlayerPrefs.SetInt("Traps", 2);
         PlayerPrefs.SetInt("Skin", 5);
-        player.SetActive(false);
-        InventoryManager inventory = Bind<InventoryManager>(player);
-        GameObject aim = Make("Aim"), canvas = Make("Canvas"), terrain = new GameObject("Terrain") { tag = "Terrain" };
-        terrain.transform.position = new Vector3(0, 0, 3);
-        terrain.AddComponent<Collider>();
-        ArmouryManager armoury = Bind<ArmouryManager>(canvas, 8);
-        RaycastManager placing = Bind<RaycastManager>(aim);
-        placing.Canvas = canvas;
-        placing.Player = player;
-        placing.campfire = new GameObject("Campfire");
-        placing.HuntTrap = new GameObject("HuntTrap");
-        Activate(player, aim, canvas, armoury.itemsInHand[5]);
+        RaycastManager placing = Placing(out ArmouryManager armoury, out InventoryManager inventory, out GameObject terrain);
+        Activate(armoury.itemsInHand[5]);
         Host.Step(0.1f);
         Assert.True(RaycastManager.playeronTerrain && placing.placefire.activeSelf && !placing.PlaceAtrap.activeSelf);
         Assert.Equal(new Vector3(0, 0.3f, 2.5f), armoury.itemsInHand[5].transform.position);
@@ -80,6 +89,20 @@ public class WorldTests : GameTest
         terrain.tag = "Water";
         Host.Step(0.1f);
         Assert.False(RaycastManager.playeronTerrain || placing.placefire.activeSelf || placing.PlaceAtrap.activeSelf);
+    }
+
+    [Fact]
+    public void WithNothingInHandOnTerrainBothPlaceButtonsAreHidden()
+    {
+        PlayerPrefs.SetInt("Fire", 2);
+        RaycastManager placing = Placing(out ArmouryManager armoury, out _, out _);
+        armoury.weaponInHand(5);
+        Host.Step(0.1f);
+        Assert.True(placing.placefire.activeSelf);
+        placing.PlaceFire();
+        Host.Step(0.1f);
+        Assert.True(RaycastManager.playeronTerrain);
+        Assert.False(placing.placefire.activeSelf || placing.PlaceAtrap.activeSelf);
     }
 
     [Fact]

@@ -49,6 +49,7 @@ namespace UnityStandardAssets.Utility
                     else
                     {
                         PlaceAtrap.SetActive(false);
+                        placefire.SetActive(false);
                     }
                 }
                 else
