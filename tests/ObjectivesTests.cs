@@ -114,6 +114,17 @@ public class ObjectivesTests : GameTest
     }
 
     [Fact]
+    public void RestAtHomeShowsItsObjectiveBeforeThePointIsReached()
+    {
+        Objectives o = Mission(20);
+        Assert.Equal("Go back to your home and take some rest", o.CurrentObjective);
+        Reach(o.levelcompletePoint);
+        Run(5.2f);
+        Assert.True(Objectives.LevelClear);
+        Assert.Equal(new[] { "Sleep" }, Triggers(player));
+    }
+
+    [Fact]
     public void ReplayingAnEarlierMissionKeepsProgress()
     {
         Mission(4);

@@ -376,8 +376,8 @@ namespace UnityStandardAssets.Utility
                     Invoke("LevelClearInvoke", 5f);
                     onetimeanim = true;
                 }
-                CurrentObjective = objectives[19];
             }
+            CurrentObjective = objectives[19];
         }
 
         void Objective20()
