@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -88,6 +89,9 @@ public class ObjectivesTests : GameTest
         Run(0.6f);
         Assert.True(Objectives.LevelClear);
         Assert.Equal(mission + 1, PlayerPrefs.GetInt("MissionCompleted"));
+        // Each animation plays and each objective counts once, though the point stays reached.
+        Assert.Equal(Triggers(player).Distinct(), Triggers(player));
+        Assert.True(o.objectivesCompleted <= 1);
     }
 
     [Fact]

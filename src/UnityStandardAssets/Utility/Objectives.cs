@@ -180,8 +180,12 @@ namespace UnityStandardAssets.Utility
                 Cave.transform.GetChild(0).gameObject.SetActive(false);
                 PlayerPrefs.SetInt(ObjectiveCompletedKey, objectivesCompleted);
                 MyCamAction.Action = true;
-                gameObject.GetComponent<Animator>().SetTrigger("Crawl");
-                Invoke("LevelClearInvoke", 5f);
+                if (!onetimeanim)
+                {
+                    gameObject.GetComponent<Animator>().SetTrigger("Crawl");
+                    Invoke("LevelClearInvoke", 5f);
+                    onetimeanim = true;
+                }
             }
             CurrentObjective = objectives[0];
         }
@@ -211,11 +215,11 @@ namespace UnityStandardAssets.Utility
         {
             if (Cave.reached)
             {
-                objectivesCompleted++;
                 MyCamAction.Action = true;
                 Cave.gameObject.SetActive(false);
                 if (!onetimeanim)
                 {
+                    objectivesCompleted++;
                     gameObject.GetComponent<Animator>().SetTrigger("Sleep");
                     Invoke("LevelClearInvoke", 5f);
                     onetimeanim = true;
@@ -309,8 +313,12 @@ namespace UnityStandardAssets.Utility
                 if (seedsCollect >= 1)
                 {
                     level12PlantArea.transform.gameObject.SetActive(false);
-                    gameObject.GetComponent<Animator>().SetTrigger("PlantTree");
-                    Invoke("LevelClearInvoke", 5f);
+                    if (!onetimeanim)
+                    {
+                        gameObject.GetComponent<Animator>().SetTrigger("PlantTree");
+                        Invoke("LevelClearInvoke", 5f);
+                        onetimeanim = true;
+                    }
                 }
                 else
                 {
@@ -523,8 +531,9 @@ namespace UnityStandardAssets.Utility
 
         void Objective26()
         {
-            if (destination.reached)
+            if (destination.reached && !onetimeanim)
             {
+                onetimeanim = true;
                 player.anim.SetTrigger("PlantTree");
                 Invoke("LevelClearInvoke", 3f);
             }
@@ -533,8 +542,9 @@ namespace UnityStandardAssets.Utility
 
         void Objective27()
         {
-            if (destination.reached)
+            if (destination.reached && !onetimeanim)
             {
+                onetimeanim = true;
                 player.anim.SetTrigger("PlantTree");
                 Invoke("LevelClearInvoke", 3f);
             }
@@ -543,8 +553,9 @@ namespace UnityStandardAssets.Utility
 
         void Objective28()
         {
-            if (destination.reached)
+            if (destination.reached && !onetimeanim)
             {
+                onetimeanim = true;
                 player.anim.SetTrigger("PlantTree");
                 Invoke("LevelClearInvoke", 3f);
             }
