@@ -20,6 +20,10 @@ public class CraftingSpotTests : GameTest
         CraftAnyThing craft = Bind<CraftAnyThing>(spot);
         craft.Thing.name = thing;
         Activate(player, spot);
+        PlayerPrefs.SetInt(key, needed);
+        CrossPlatformInputManager.SetButtonDown("Pushed");
+        Host.Step(0.1f);
+        Assert.False(craft.Thing.activeSelf); // a press away from the spot builds nothing
         spot.SendMessage("OnTriggerEnter", player.GetComponent<Collider>());
         Assert.Equal("Carft  " + thing, TextOf(craft.promt));
         Assert.True(craft.promt.activeSelf && craft.button.activeSelf);
@@ -51,5 +55,10 @@ public class CraftingSpotTests : GameTest
         spot.SendMessage("OnTriggerEnter", player.GetComponent<Collider>());
         spot.SendMessage("OnTriggerExit", player.GetComponent<Collider>());
         Assert.False(craft.promt.activeSelf || craft.button.activeSelf);
+        craft.Thing.name = "Home Door";
+        PlayerPrefs.SetInt("WoodStock", 10);
+        CrossPlatformInputManager.SetButtonDown("Pushed");
+        Host.Step(0.1f);
+        Assert.False(craft.Thing.activeSelf);
     }
 }

@@ -1,6 +1,6 @@
 /*
  * Runs a crafting spot. Entering the trigger shows a prompt naming Thing along with a button.
- * Every frame Update checks the "Pushed" cross-platform button, and on a press the recipe chosen
+ * While the player is inside, Update checks the "Pushed" cross-platform button, and on a press the recipe chosen
  * by Thing's object name is tested against resource counts saved in PlayerPrefs. On success Thing
  * appears, the prompt and button hide and this spot deactivates. Most recipes also set the static
  * Objectives.LevelClear flag after a delay.
@@ -16,6 +16,7 @@ namespace UnityStandardAssets.Utility
         public GameObject button;
         public GameObject Thing;
 		bool ispushed;
+		bool playerInside;
 
 	void Start ()
 	{
@@ -28,6 +29,7 @@ namespace UnityStandardAssets.Utility
 	{
 		if (col.tag == "Player") 
 		{
+                playerInside = true;
                 // The prompt reuses Thing's name, so the text always names the recipe the switch
                 // will pick.
                 promt.GetComponent<UnityEngine.UI.Text>().text = "Carft  " + Thing.transform.name;
@@ -39,6 +41,7 @@ namespace UnityStandardAssets.Utility
 	{
 		if (col.tag == "Player") 
 		{
+			playerInside = false;
 			promt.SetActive(false);
             button.SetActive(false);
 		}
@@ -47,7 +50,7 @@ namespace UnityStandardAssets.Utility
 	{
 		// GetButtonDown is true only on the frame the button goes down, so one press runs at most
 		// one check.
-		ispushed = CrossPlatformInputManager.GetButtonDown("Pushed");
+		ispushed = playerInside && CrossPlatformInputManager.GetButtonDown("Pushed");
 		if (ispushed) 
 		{
             // The case labels must match the GameObject names exactly; a name with no case does
