@@ -50,10 +50,12 @@ public class InventoryTests : GameTest
         Assert.False(inventory.PickButton[0].activeSelf);
         Assert.Equal(1, Objectives.FruitCollect);
         Assert.Equal(new[] { "TakeItem" }, Triggers(player));
+        GameObject wood = Item("Wood");
+        Enter(wood);
         Run(0.9f);
         Assert.False(fruit.activeSelf);
+        Assert.True(wood.activeSelf);
 
-        Enter(Item("Wood"));
         Enter(fruit, "OnTriggerExit");
         Assert.DoesNotContain(inventory.PickButton, b => b.activeSelf);
     }
@@ -143,6 +145,7 @@ public class InventoryTests : GameTest
         Assert.Equal("1", TextOf(inventory.watercntr));
         Assert.False(water.activeSelf);
         Assert.Equal("water added to your inventory", TextOf(inventory.Prompt));
+        Enter(Item("Fruit"));
         Run(5.1f);
         Assert.True(water.activeSelf);
     }

@@ -11,6 +11,7 @@ namespace UnityStandardAssets.Utility
     public class InventoryManager : MonoBehaviour
     {
         private GameObject itemfound;
+        private Queue<GameObject> pickedItems = new Queue<GameObject>(), pickedWater = new Queue<GameObject>();
         public GameObject[] PickButton;
         public GameObject fruitcntr, watercntr, mediccntr, stonecntr, woodcntr, ropecntr, metalcntr,
             meatcntr, fishcntr, skincntr, drygrasscntr, arrowcntr;
@@ -262,7 +263,7 @@ namespace UnityStandardAssets.Utility
 
         void HideItemFound()
         {
-            itemfound.SetActive(false);
+            pickedItems.Dequeue().SetActive(false);
         }
 
         //.........................PICK BUTTON ITEMS...............................
@@ -281,6 +282,7 @@ namespace UnityStandardAssets.Utility
             Prompt.GetComponent<Text>().text = "3 Fruits added to your Food Catagory";
             Prompt.SetActive(true);
             PickButton[0].SetActive(false);
+            pickedItems.Enqueue(itemfound);
             Invoke("HideItemFound", 0.8f);
         }
 
@@ -298,6 +300,7 @@ namespace UnityStandardAssets.Utility
                 itemfound.SetActive(false);
                 Prompt.GetComponent<Text>().text = "water added to your inventory";
                 Prompt.SetActive(true);
+                pickedWater.Enqueue(itemfound);
                 Invoke("Reappearwater", 5f);
             }
             else
@@ -310,7 +313,7 @@ namespace UnityStandardAssets.Utility
 
         void Reappearwater()
         {
-            itemfound.SetActive(true);
+            pickedWater.Dequeue().SetActive(true);
         }
 
         public void pickMedic()
@@ -322,6 +325,7 @@ namespace UnityStandardAssets.Utility
             PlayerPrefs.SetInt("MedicStock", PlayerPrefs.GetInt("MedicStock") + 3);
             mediccntr.GetComponent<Text>().text = "" + PlayerPrefs.GetInt("MedicStock");
             PickButton[2].SetActive(false);
+            pickedItems.Enqueue(itemfound);
             Invoke("HideItemFound", 0.8f);
             Prompt.GetComponent<Text>().text = "3 bandages added to your Medic Catagory";
             Prompt.SetActive(true);
@@ -337,6 +341,7 @@ namespace UnityStandardAssets.Utility
             PlayerPrefs.SetInt("StoneStock", PlayerPrefs.GetInt("StoneStock") + 5);
             stonecntr.GetComponent<Text>().text = "" + PlayerPrefs.GetInt("StoneStock");
             PickButton[3].SetActive(false);
+            pickedItems.Enqueue(itemfound);
             Invoke("HideItemFound", 0.8f);
             Prompt.GetComponent<Text>().text = "5 stones added to your Resources";
             Prompt.SetActive(true);
@@ -352,6 +357,7 @@ namespace UnityStandardAssets.Utility
             PlayerPrefs.SetInt("WoodStock", PlayerPrefs.GetInt("WoodStock") + 5);
             woodcntr.GetComponent<Text>().text = "" + PlayerPrefs.GetInt("WoodStock");
             PickButton[4].SetActive(false);
+            pickedItems.Enqueue(itemfound);
             Invoke("HideItemFound", 0.8f);
             Prompt.GetComponent<Text>().text = "5 Wood pieces added to your Resources";
             Prompt.SetActive(true);
@@ -367,6 +373,7 @@ namespace UnityStandardAssets.Utility
             PlayerPrefs.SetInt("RopeStock", PlayerPrefs.GetInt("RopeStock") + 3);
             ropecntr.GetComponent<Text>().text = "" + PlayerPrefs.GetInt("RopeStock");
             PickButton[5].SetActive(false);
+            pickedItems.Enqueue(itemfound);
             Invoke("HideItemFound", 0.8f);
             Prompt.GetComponent<Text>().text = "3 Rope pieces added to your Resources";
             Prompt.SetActive(true);
@@ -382,6 +389,7 @@ namespace UnityStandardAssets.Utility
             PlayerPrefs.SetInt("MetalStock", PlayerPrefs.GetInt("MetalStock") + 3);
             metalcntr.GetComponent<Text>().text = "" + PlayerPrefs.GetInt("MetalStock");
             PickButton[6].SetActive(false);
+            pickedItems.Enqueue(itemfound);
             Invoke("HideItemFound", 0.8f);
             Prompt.GetComponent<Text>().text = "3 Metal pieces added to your Resources";
             Prompt.SetActive(true);
@@ -397,6 +405,7 @@ namespace UnityStandardAssets.Utility
             PlayerPrefs.SetInt("MeatStock", PlayerPrefs.GetInt("MeatStock") + 3);
             meatcntr.GetComponent<Text>().text = "" + PlayerPrefs.GetInt("MeatStock");
             PickButton[7].SetActive(false);
+            pickedItems.Enqueue(itemfound);
             Invoke("HideItemFound", 0.8f);
             Prompt.GetComponent<Text>().text = "3 times meat added to your Food Catagory";
             Prompt.SetActive(true);
@@ -412,6 +421,7 @@ namespace UnityStandardAssets.Utility
             PlayerPrefs.SetInt("FishStock", PlayerPrefs.GetInt("FishStock") + 1);
             fishcntr.GetComponent<Text>().text = "" + PlayerPrefs.GetInt("FishStock");
             PickButton[8].SetActive(false);
+            pickedItems.Enqueue(itemfound);
             Invoke("HideItemFound", 0.8f);
             Prompt.GetComponent<Text>().text = "1 fish added to your Fodd Catagory";
             Prompt.SetActive(true);
@@ -427,6 +437,7 @@ namespace UnityStandardAssets.Utility
             skincntr.GetComponent<Text>().text = "" + PlayerPrefs.GetInt("SkinStock");
             Objectives.PredatorKills += 1;
             PickButton[9].SetActive(false);
+            pickedItems.Enqueue(itemfound);
             Invoke("HideItemFound", 0.8f);
             Prompt.GetComponent<Text>().text = "you have Lion skin in your resources";
             Prompt.SetActive(true);
@@ -443,6 +454,7 @@ namespace UnityStandardAssets.Utility
             PlayerPrefs.SetInt("DryGrassStock", PlayerPrefs.GetInt("DryGrassStock") + 3);
             drygrasscntr.GetComponent<Text>().text = "" + PlayerPrefs.GetInt("DryGrassStock");
             PickButton[10].SetActive(false);
+            pickedItems.Enqueue(itemfound);
             Invoke("HideItemFound", 0.8f);
             Prompt.GetComponent<Text>().text = "3 Dry grass added to your Resources";
             Prompt.SetActive(true);
