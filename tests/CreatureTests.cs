@@ -43,7 +43,7 @@ public class CreatureTests : GameTest
         DeerBehaviour deer = Beast<DeerBehaviour>();
         Run(5);
         Assert.True(X(deer) > 4.4f && deer.waitDuringPatrol);
-        Assert.True(deer.GetComponent<Animation>().IsPlaying("idle"));
+        Assert.Contains(new[] { "idle", "idle2" }, deer.GetComponent<Animation>().IsPlaying);
         Run(4);
         Assert.True(X(deer) > 4.4f);
         Run(2);

@@ -174,7 +174,7 @@ namespace UnityStandardAssets.Utility
 				if (!anyIdlePlaying())                                                           
 				{
 						
-					int ran = Random.Range(0,idle.Length-1);
+					int ran = Random.Range(0,idle.Length);
 					anim.CrossFade(idle[ran].name,0.2f,PlayMode.StopAll);
 				}   
 					

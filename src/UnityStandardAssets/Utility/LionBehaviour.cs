@@ -186,7 +186,7 @@ namespace UnityStandardAssets.Utility
 
                         if (!anyIdlePlaying())
                         {
-                            int rand = UnityEngine.Random.Range(0, idle.Length - 1);
+                            int rand = UnityEngine.Random.Range(0, idle.Length);
                             anim.CrossFade(idle[rand].name, .2f, PlayMode.StopAll);
 
 
@@ -203,7 +203,7 @@ namespace UnityStandardAssets.Utility
                 {
                     if (!anyIdlePlaying())
                     {
-                        int rand = UnityEngine.Random.Range(0, idle.Length - 1);
+                        int rand = UnityEngine.Random.Range(0, idle.Length);
                         anim.CrossFade(idle[rand].name, .2f, PlayMode.StopAll);
 
                     }
