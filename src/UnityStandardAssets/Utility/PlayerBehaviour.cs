@@ -433,7 +433,7 @@ namespace UnityStandardAssets.Utility
                     //If player body is not moving, sounds are duller
                     if (body.velocity.magnitude < 0.5f)
                     {
-                        sounds.PlayerAudioSource.pitch = -0.76f;
+                        sounds.PlayerAudioSource.pitch = 0.76f;
                         sounds.PlayerAudioSource.panStereo = 0f;
                     }
                     else
