@@ -14,6 +14,7 @@ namespace UnityStandardAssets.Utility
 		public GameObject glow;
 		public GameObject TreeTrunk;
 		private bool once;
+		private bool felled;
 		public GameObject canvas;
 		public int Health = 100;
 		public Image h;
@@ -74,9 +75,10 @@ namespace UnityStandardAssets.Utility
 				Health = Health - 15; //reduce health
 
 			}
-			// This check runs for any collision, not only axe hits, once Health is at or below
-			// zero.
-			if (Health <= 0) { //health at or below 0
+			// The first collision that finds Health at or below zero plays the fall and schedules
+			// the wood pieces; later collisions do not repeat them.
+			if (Health <= 0 && !felled) { //health at or below 0
+				felled = true;
 				s.PlayerAudioSource.PlayOneShot (s.falling);
 				Invoke ("ShowWoodPieces",7f);
 
