@@ -294,7 +294,7 @@ public class TestSceneLoader : MonoBehaviour {
 		// The first Text on this button or its children. It is shown on locked buttons as the
 		// locked marker.
 		GameObject loadingText = GetComponentInChildren<Text> ().gameObject;
-		manager = FindObjectOfType (typeof(MainMenuManager)) as MainMenuManager;
+		manager = FindObjectOfType<MainMenuManager> ();
 		totalMissionUnlocked = PlayerPrefs.GetInt ("MissionCompleted");
 		// The first child of the container gets 1, and the fifth child gets 5.
 		childNumber = (transform.GetSiblingIndex ()) + 1;

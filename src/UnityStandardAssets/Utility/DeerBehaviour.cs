@@ -61,7 +61,7 @@ namespace UnityStandardAssets.Utility
 			agent.speed = walkSpeed;
 			rigid=GetComponent<Rigidbody>();
 
-			deermeat = (GameObject)Resources.Load("Meat", typeof(GameObject)) as GameObject;
+			deermeat = Resources.Load("Meat", typeof(GameObject)) as GameObject;
 		}
 
 		void  Update (){

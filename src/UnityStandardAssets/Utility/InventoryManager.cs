@@ -25,8 +25,6 @@ namespace UnityStandardAssets.Utility
         public static int watercounter, fruitcounter, woodcounter, metalcounter, ropecounter, stonecounter;
         public bool waterobjective;
 
-        private static Dictionary<string, int> br;
-
         private void Awake()
         {
             loaddata();

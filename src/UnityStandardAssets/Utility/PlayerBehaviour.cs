@@ -192,14 +192,14 @@ namespace UnityStandardAssets.Utility
         void LeftSplash()
         {
             sounds.PlayerAudioSource.PlayOneShot(sounds.swimSound);
-            GameObject splash = Instantiate(splashPrefab, leftSplashPos.transform.position, Quaternion.identity) as GameObject;
+            GameObject splash = Instantiate(splashPrefab, leftSplashPos.transform.position, Quaternion.identity);
             Destroy(splash,1f);
         }
 
         void RightSplash()
         {
             sounds.PlayerAudioSource.PlayOneShot(sounds.swimSound);
-            GameObject splash = Instantiate(splashPrefab,RightSplashPos.transform.position,Quaternion.identity) as GameObject;
+            GameObject splash = Instantiate(splashPrefab,RightSplashPos.transform.position,Quaternion.identity);
             Destroy(splash, 1f);
         }
 

@@ -70,7 +70,7 @@ namespace UnityStandardAssets.Utility
             }
          
             Canvas.GetComponent<ArmouryManager>().itemsInHand[5].SetActive(false);
-            GameObject Fire = (GameObject)Instantiate(campfire, itemPlacePos, Quaternion.identity);
+            Instantiate(campfire, itemPlacePos, Quaternion.identity);
 
             PlayerPrefs.SetInt("Fire", PlayerPrefs.GetInt("Fire") - 1);
             Player.GetComponent<InventoryManager>().craftcounter[1].GetComponent<Text>().text = " " + PlayerPrefs.GetInt("Fire");
@@ -85,7 +85,7 @@ namespace UnityStandardAssets.Utility
                 Player.GetComponent<InventoryManager>().armouryItem[7].GetComponent<Button>().interactable = false;
             }
             Canvas.GetComponent<ArmouryManager>().itemsInHand[7].SetActive(false);
-            GameObject trap = (GameObject)Instantiate(HuntTrap, itemPlacePos, Quaternion.Euler(-90, 0, 0));
+            Instantiate(HuntTrap, itemPlacePos, Quaternion.Euler(-90, 0, 0));
 
             PlayerPrefs.SetInt("Traps", PlayerPrefs.GetInt("Traps") - 1);
             Player.GetComponent<InventoryManager>().craftcounter[3].GetComponent<Text>().text = " " + PlayerPrefs.GetInt("Traps");

@@ -88,7 +88,7 @@ namespace UnityStandardAssets.Utility
 
 		void ShowWoodPieces(){
 			Instantiate (WoodPieces, transform.position, Quaternion.identity); // instantiate wood pieces
-		Destroy ((transform.parent.parent.gameObject)); //destroy tree
+		Destroy (transform.parent.parent.gameObject); //destroy tree
 	}
 
 
