@@ -293,7 +293,7 @@ public class TestSceneLoader : MonoBehaviour {
 		loadingPanel.SetActive (false);
 		// The first Text on this button or its children. It is shown on locked buttons as the
 		// locked marker.
-		GameObject loadingText = GetComponentInChildren<Text> ().gameObject;
+		GameObject lockedMarker = GetComponentInChildren<Text> ().gameObject;
 		manager = FindObjectOfType<MainMenuManager> ();
 		totalMissionUnlocked = PlayerPrefs.GetInt ("MissionCompleted");
 		// The first child of the container gets 1, and the fifth child gets 5.
@@ -306,10 +306,10 @@ public class TestSceneLoader : MonoBehaviour {
 		// stays locked, with its marker visible.
 		if (totalMissionUnlocked >= childNumber) {
 			thisButton.interactable = true;
-			loadingText.SetActive (false);
+			lockedMarker.SetActive (false);
 		} else {
 			thisButton.interactable = false;
-			loadingText.SetActive (true);
+			lockedMarker.SetActive (true);
 		}
 	}
 	void Update () {

@@ -7,14 +7,14 @@ namespace UnityStandardAssets.Utility
     public class InventoryReminder : MonoBehaviour
     {
         private GameObject player;
-        private ArmouryManager CanvasMang;
+        private ArmouryManager armoury;
         GameObject InventoryButtonAnim;
         // Use this for initialization
 
         void Start()
         {
             player = GameObject.FindGameObjectWithTag("Player");
-            CanvasMang = FindObjectOfType<ArmouryManager>();
+            armoury = FindObjectOfType<ArmouryManager>();
             InventoryButtonAnim = GameObject.FindGameObjectWithTag("InventButton");
 
             InventoryButtonAnim.GetComponent<Animator>().enabled = false;

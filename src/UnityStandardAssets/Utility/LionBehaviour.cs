@@ -35,7 +35,7 @@ namespace UnityStandardAssets.Utility
         public Vector3 adjHeight = new Vector3(0, 3, 0);
         GameObject BloodEffect;
         GameObject tigerSkin;
-        private SoundManager Source;
+        private SoundManager playerSounds;
         // Use this for initialization
         void Start()
         {
@@ -58,7 +58,7 @@ namespace UnityStandardAssets.Utility
             target = player.transform;
             BloodEffect = Resources.Load("BloodEffect2", typeof(GameObject)) as GameObject;
             tigerSkin = Resources.Load("TigerSkin", typeof(GameObject)) as GameObject;
-            Source = GameObject.FindGameObjectWithTag("Player").GetComponent<SoundManager>();
+            playerSounds = GameObject.FindGameObjectWithTag("Player").GetComponent<SoundManager>();
         }
 
         // Update is called once per frame
@@ -101,7 +101,7 @@ namespace UnityStandardAssets.Utility
             }
             PlayerBehaviour.Health -= 20;
             Instantiate(BloodEffect, player.position +  adjHeight, Quaternion.identity);
-            Source.PlayerAudioSource.PlayOneShot(Source.lionAttack);
+            playerSounds.PlayerAudioSource.PlayOneShot(playerSounds.lionAttack);
             player.GetComponent<Animator>().SetTrigger("FallDown");
         }
 
@@ -219,9 +219,9 @@ namespace UnityStandardAssets.Utility
 
                         anim.CrossFade(death[0].name, .2f, PlayMode.StopAll);
                         once = true;
-                        var StopDeadcCall = FindObjectOfType<SoundManager>();
+                        var soundManager = FindObjectOfType<SoundManager>();
                         agent.Stop();
-                        StopDeadcCall.PlayerAudioSource.PlayOneShot(StopDeadcCall.DeerDeath);
+                        soundManager.PlayerAudioSource.PlayOneShot(soundManager.DeerDeath);
                         Invoke("DisappearLion", 6);
                         print("death 0 called");
 

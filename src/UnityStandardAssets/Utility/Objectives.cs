@@ -633,12 +633,12 @@ namespace UnityStandardAssets.Utility
 
         bool allTreesCut()
         {
-            int rand = -1;
+            int treesCut = -1;
             foreach (TreesHealth h in health)
             {
                 if (h.Health <= 0)
                 {
-                    rand++;
+                    treesCut++;
                 }
             }
 

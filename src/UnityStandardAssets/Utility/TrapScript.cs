@@ -30,18 +30,18 @@ public class TrapScript : MonoBehaviour {
 			if (c.GetComponentInParent<PlayerBehaviour>() != null) {
 					net.SetActive(false);
 					GolNet.SetActive(true);
-					GameObject play= c.GetComponentInParent<PlayerBehaviour>().gameObject;
+					GameObject player= c.GetComponentInParent<PlayerBehaviour>().gameObject;
 					
 					// Parenting the player to playerPos and copying its pose pins the player at
 					// that anchor.
-					play.transform.SetParent(playerPos.transform);
-					play.transform.position=playerPos.transform.position;
-					play.transform.rotation=playerPos.transform.rotation;
+					player.transform.SetParent(playerPos.transform);
+					player.transform.position=playerPos.transform.position;
+					player.transform.rotation=playerPos.transform.rotation;
 					
-					play.GetComponent<Animator>().SetTrigger("Trapped");
+					player.GetComponent<Animator>().SetTrigger("Trapped");
 					
-					play.GetComponent<PlayerBehaviour>().DeathCause.GetComponent<Text> ().text = "You were trapped in a net. Watch out for traps next time";
-					play.GetComponent<PlayerBehaviour>().DeathCause.SetActive (true);
+					player.GetComponent<PlayerBehaviour>().DeathCause.GetComponent<Text> ().text = "You were trapped in a net. Watch out for traps next time";
+					player.GetComponent<PlayerBehaviour>().DeathCause.SetActive (true);
 					TranslateUP = true;
 					Invoke ("GameOver",3f);
 			}
