@@ -23,7 +23,7 @@ public class AnimTrigger : MonoBehaviour
     {
         if (Col.tag == "Player")
         {
-            Col.transform.position -= new Vector3(-1f, 0, 0);
+            Col.transform.position += new Vector3(1f, 0, 0);
             AnimatedObjec.GetComponent<Animator>().enabled = true;
             gameObject.SetActive(false);
         }
